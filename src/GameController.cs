@@ -522,6 +522,8 @@ public class GameController : MonoBehaviour, IBGEventListener
 
 			gameView.Show ();
 			InitCharacter ();
+			// The line chosen may have replaced the character, so the new one starts with its own full score.
+			score = character.score;
 
 			// Finishing an evolution makes the next ad offer available at once.
 			nextAdTime = 0;

@@ -1,0 +1,5 @@
+public class EvolutionData
+{
+	public int level;
+	public int levelPath;
+}

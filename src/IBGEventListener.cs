@@ -1,0 +1,4 @@
+public interface IBGEventListener
+{
+	void OnEvent (BGEvent e);
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine's Component.
+namespace UnityEngine;
+
+public class Component : Object
+{
+	public GameObject gameObject;
+
+	public Transform transform => gameObject.transform;
+}
