@@ -41,9 +41,9 @@ public class GameController : MonoBehaviour, IBGEventListener
 		// level, path and score.
 		level = PlayerPrefs.GetInt("PLAYER_PREFS_LEVEL", 0);
 		levelPath = PlayerPrefs.GetInt("PLAYER_PREFS_LEVEL_PATH", 0);
-		// A stored score of -1 (or no key) means "no score yet"; InitCharacter then fills it from
+		// No stored score means "no score yet" (float.MinValue); InitCharacter then fills it from
 		// the character's starting score.
-		score = PlayerPrefs.GetFloat("PLAYER_PREFS_SCORE", -1);
+		score = PlayerPrefs.GetFloat("PLAYER_PREFS_SCORE", float.MinValue);
 		playedTime = PlayerPrefs.GetFloat("PLAYER_PREFS_PLAYED_TIME", 0);
 	}
 
@@ -164,9 +164,9 @@ public class GameController : MonoBehaviour, IBGEventListener
 			}
 		}
 
-		// Negative score is the sentinel for a fresh character, set on first launch and on reset
-		// (event 1006), so a saved partial score survives a reload.
-		if (score < 0) {
+		// float.MinValue is the sentinel for a fresh character, set on first launch and on reset
+		// (event 1006), so a saved partial or drained score survives a reload.
+		if (score == float.MinValue) {
 			score = character.score;
 		}
 
@@ -221,8 +221,8 @@ public class GameController : MonoBehaviour, IBGEventListener
 		boostAmount = 0.1f;
 
 		character = CharacterManager.Instance.GetCharacter (level);
-		// Score is set explicitly here because InitCharacter only refills it when it is negative.
-		score = character.score;
+		// InitCharacter refills the score from the character it picks by path.
+		score = float.MinValue;
 
 		InitCharacter ();
 		EvolutionData evolutionData = new EvolutionData ();
@@ -487,10 +487,10 @@ public class GameController : MonoBehaviour, IBGEventListener
 				BGAnalytics.Instance.LogBoostClick(level);
 			}
 		} else if (e.id == 1006) {
-			// Reset: score -1 makes InitCharacter load the first character's full score.
+			// Reset: the sentinel score makes InitCharacter load the first character's full score.
 			level = 0;
 			levelPath = 0;
-			score = -1;
+			score = float.MinValue;
 			InitCharacter ();
 			gameView.HideComingSoon ();
 		} else if (e.id == 1007) {
@@ -590,12 +590,12 @@ public class GameController : MonoBehaviour, IBGEventListener
 		if (pauseStatus) {
 			// Pause saves like quit; resume reloads level, path and score and rebuilds the
 			// character, but playedTime is not reloaded.
-			playedTime += Time.realtimeSinceStartup;
+			float totalTime = playedTime + Time.realtimeSinceStartup;
 
 			PlayerPrefs.SetInt("PLAYER_PREFS_LEVEL", level);
 			PlayerPrefs.SetInt("PLAYER_PREFS_LEVEL_PATH", levelPath);
 			PlayerPrefs.SetFloat("PLAYER_PREFS_SCORE", score);
-			PlayerPrefs.SetFloat("PLAYER_PREFS_PLAYED_TIME", playedTime);
+			PlayerPrefs.SetFloat("PLAYER_PREFS_PLAYED_TIME", totalTime);
 			PlayerPrefs.Save ();
 
 			BGGameAnalytics.Instance.LogTapCount(tapCount);
@@ -603,7 +603,7 @@ public class GameController : MonoBehaviour, IBGEventListener
 		} else {
 			level = PlayerPrefs.GetInt("PLAYER_PREFS_LEVEL", 0);
 		    levelPath = PlayerPrefs.GetInt("PLAYER_PREFS_LEVEL_PATH", 0);
-			score = PlayerPrefs.GetFloat("PLAYER_PREFS_SCORE", -1);
+			score = PlayerPrefs.GetFloat("PLAYER_PREFS_SCORE", float.MinValue);
 			InitCharacter ();
 			// The tap count was just logged on pause, so it restarts from zero.
 			tapCount = 0;

@@ -9,7 +9,6 @@ public class Object
 	{
 		GameObject copy = new GameObject (original.name + "(Clone)");
 		copy.transform.position = position;
-		copy.transform.rotation = rotation;
 		return copy;
 	}
 

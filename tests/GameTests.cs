@@ -18,7 +18,7 @@ public class GameTests
 		Console.SetOut (output);
 	}
 
-	private void Start (int level = 0, int path = 0, float score = -1)
+	private void Start (int level = 0, int path = 0, float score = float.MinValue)
 	{
 		Engine.Reset ();
 		PlayerPrefs.SetInt ("PLAYER_PREFS_LEVEL", level);
@@ -50,6 +50,8 @@ public class GameTests
 		Assert.Equal (("Creature0(Clone)", Character (0).score, 0f, "x1"), (Creature, Score, scene.view.scoreBar.fillAmount, scene.view.boostText.text));
 		Start (3, 0, 7);
 		Assert.Equal (("Creature3(Clone)", 7, 1 - 7f / Character (3).score), (Creature, Score, scene.view.scoreBar.fillAmount));
+		Start (0, 0, -1);
+		Assert.True (scene.view.evolveButton.activeInHierarchy);
 	}
 
 	[Fact]
@@ -106,6 +108,12 @@ public class GameTests
 		Drain ();
 		Run ("evolve", "choose 0");
 		Assert.Equal (("Creature11(Clone)", Character (11).score), (Creature, Score));
+		Drain ();
+		Run ("evolve", "quit");
+		Engine.Reset ();
+		scene = new Scene ();
+		Run ("wait 1");
+		Assert.Equal (Character (12).score, Score);
 	}
 
 	[Fact]
