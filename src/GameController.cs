@@ -440,22 +440,22 @@ public class GameController : MonoBehaviour, IBGEventListener
 		}
 	}
 
-	private void SpawnDna (GameObject dnaTemp)
+	private void DestroyDna (GameObject dna)
 	{
-		Destroy (dnaTemp);
+		Destroy (dna);
 	}
 
 	private IEnumerator SpawnDnaCoroutine (Vector3 dnaPos)
 	{
 		// Spawning waits for the end of the frame before creating the DNA piece.
 		yield return new WaitForEndOfFrame ();
-		GameObject dnaTemp = Instantiate (dnaBone, dnaPos, Quaternion.identity) as GameObject;
-		dnaTemp.transform.SetParent (dnaParent, false);
+		GameObject dna = Instantiate (dnaBone, dnaPos, Quaternion.identity) as GameObject;
+		dna.transform.SetParent (dnaParent, false);
 		Vector3 movePos = new Vector3 (UnityEngine.Random.Range (-2.5f, 2.5f), -3.5f, 0);
 		Vector3 rotatePos = new Vector3(0, 0, UnityEngine.Random.Range(-720f, 720f));
-		dnaTemp.transform.DORotate (rotatePos, 1);
+		dna.transform.DORotate (rotatePos, 1);
 		// Each DNA piece is destroyed once its one-second fall finishes.
-		dnaTemp.transform.DOMove (movePos, 1f, false).OnComplete (() => SpawnDna(dnaTemp));
+		dna.transform.DOMove (movePos, 1f, false).OnComplete (() => DestroyDna(dna));
 	}
 
 	public void OnEvent (BGEvent e)
@@ -511,10 +511,10 @@ public class GameController : MonoBehaviour, IBGEventListener
 			BGAnalytics.Instance.LevelEnd(level);
 		} else if (e.id == 1002) {
 			if (e.data != null) {
-				int levelPathTemp = (int)e.data;
+				int chosenPath = (int)e.data;
 				// Path 0 keeps the current path, so only a real choice changes it.
-				if (levelPathTemp != 0) {
-					levelPath = levelPathTemp;
+				if (chosenPath != 0) {
+					levelPath = chosenPath;
 				}
 			}
 			evolution = false;
