@@ -124,36 +124,31 @@ public class GameController : MonoBehaviour, IBGEventListener
 
 	private void InitCharacter ()
 	{
-		GameObject go;
 		// Levels below 6 share one line; from level 6 the character index is offset by path: path
 		// 1 uses level, path 2 uses level + 4, path 3 uses level + 8. For example, level 7 on path
 		// 3 loads character 15.
 		if (level < 6) {
 			character = CharacterManager.Instance.GetCharacter (level);
-			go = ResourceManager.Instance.GetPrefab (character.prefab);
-			gameView.RefreshCharacter (go);
+			gameView.RefreshCharacter (ResourceManager.Instance.GetPrefab (character.prefab));
 
 			BGPlayServices.Instance.UnlockAchievementByLevel (level);
 		} else {
 			switch (levelPath) {
 			case 1:
 				character = CharacterManager.Instance.GetCharacter (level);
-				go = ResourceManager.Instance.GetPrefab (character.prefab);
-				gameView.RefreshCharacter (go);
+				gameView.RefreshCharacter (ResourceManager.Instance.GetPrefab (character.prefab));
 
 				BGPlayServices.Instance.UnlockAchievementByLevel (level);
 				break;
 			case 2:
 				character = CharacterManager.Instance.GetCharacter (level + 4);
-				go = ResourceManager.Instance.GetPrefab (character.prefab);
-				gameView.RefreshCharacter (go);
+				gameView.RefreshCharacter (ResourceManager.Instance.GetPrefab (character.prefab));
 
 				BGPlayServices.Instance.UnlockAchievementByLevel (level + 4);
 				break;
 			case 3:
 				character = CharacterManager.Instance.GetCharacter (level + 8);
-				go = ResourceManager.Instance.GetPrefab (character.prefab);
-				gameView.RefreshCharacter (go);
+				gameView.RefreshCharacter (ResourceManager.Instance.GetPrefab (character.prefab));
 
 				BGPlayServices.Instance.UnlockAchievementByLevel (level + 8);
 				break;
@@ -449,7 +444,7 @@ public class GameController : MonoBehaviour, IBGEventListener
 	{
 		// Spawning waits for the end of the frame before creating the DNA piece.
 		yield return new WaitForEndOfFrame ();
-		GameObject dna = Instantiate (dnaBone, dnaPos, Quaternion.identity) as GameObject;
+		GameObject dna = Instantiate (dnaBone, dnaPos, Quaternion.identity);
 		dna.transform.SetParent (dnaParent, false);
 		Vector3 movePos = new Vector3 (UnityEngine.Random.Range (-2.5f, 2.5f), -3.5f, 0);
 		Vector3 rotatePos = new Vector3(0, 0, UnityEngine.Random.Range(-720f, 720f));

@@ -80,7 +80,7 @@ public class GameView : MonoBehaviour
 		if (character != null) {
 			Destroy (character);
 		}
-		character = Instantiate (prefab, characterParent.position, Quaternion.identity) as GameObject;
+		character = Instantiate (prefab, characterParent.position, Quaternion.identity);
 		character.transform.SetParent (characterParent, true);
 	}
 

@@ -5,11 +5,11 @@ public class Object
 {
 	public string name;
 
-	public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
+	public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 	{
 		GameObject copy = new GameObject (original.name + "(Clone)");
 		copy.transform.position = position;
-		return copy;
+		return (Object)copy as T;
 	}
 
 	public static void Destroy (Object obj)
