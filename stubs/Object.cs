@@ -9,7 +9,7 @@ public class Object
 	{
 		GameObject copy = new GameObject (original.name + "(Clone)");
 		copy.transform.position = position;
-		return (Object)copy as T;
+		return copy as T;
 	}
 
 	public static void Destroy (Object obj)
